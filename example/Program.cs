@@ -41,7 +41,7 @@ else
         Console.WriteLine(head + " [" + string.Join(", ", data) + "] target " + target.transform.localPosition + " " + target.color);
         moving &= head != "MoveDone";
     };
-    SingletonMono<PlayerMain>.Instance.ReceiveObject(args[0], numbers.Take(2).ToList(), (int)numbers[2]);
+    SingletonMono<PlayerMain>.Instance.ReceiveObject(args[0], numbers.Take(2).ToList(), numbers[2]);
     while (moving)
     {
         Call(annotation, "FixedUpdate");

@@ -20,7 +20,7 @@ public class EyeAnnotation : MonoBehaviour
         target.color = Color.red;
         // SetSpeedBased makes the second argument a speed in units per second rather than a
         // duration, and the cast truncates it to a whole number.
-        await target.transform.DOLocalMove(pos, (int)obj[1]).SetEase(Ease.Linear).SetSpeedBased().AsyncWaitForCompletion();
+        await target.transform.DOLocalMove(pos, (int)System.Convert.ToSingle(obj[1])).SetEase(Ease.Linear).SetSpeedBased().AsyncWaitForCompletion();
         target.color = Color.white;
         SingletonMono<PlayerMain>.Instance.SendObject("MoveDone");
     }
