@@ -41,7 +41,7 @@ public class EyeTracking : MonoBehaviour
         }
     }
     Dictionary<ScriptableRenderer, Dictionary<string, ScriptableRendererFeature>>
-    s_renderFeatures = new Dictionary<ScriptableRenderer, Dictionary<string, ScriptableRendererFeature>>();
+    renderFeatures = new Dictionary<ScriptableRenderer, Dictionary<string, ScriptableRendererFeature>>();
     /// <summary>
     /// Reads the non-public rendererFeatures property through reflection and caches a
     /// name-to-feature map per renderer; a renderer without that list is cached as null, so it is
@@ -50,14 +50,14 @@ public class EyeTracking : MonoBehaviour
     public ScriptableRendererFeature GetRendererFeature(ScriptableRenderer renderer, string name)
     {
         Dictionary<string, ScriptableRendererFeature> features;
-        if (!s_renderFeatures.TryGetValue(renderer, out features))
+        if (!renderFeatures.TryGetValue(renderer, out features))
         {
             var rendererFeaturesProperty = renderer.GetType().GetProperty("rendererFeatures",
                 BindingFlags.NonPublic | BindingFlags.Instance);
             var featuresList = rendererFeaturesProperty?.GetValue(renderer) as List<ScriptableRendererFeature>;
             if (featuresList is null)
             {
-                s_renderFeatures[renderer] = null;
+                renderFeatures[renderer] = null;
             }
             else
             {
@@ -69,7 +69,7 @@ public class EyeTracking : MonoBehaviour
                     // list wins.
                     features[feature.name] = feature;
                 }
-                s_renderFeatures[renderer] = features;
+                renderFeatures[renderer] = features;
             }
         }
         if (features is not null)
